@@ -222,6 +222,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	/// 起動時の初期化作業
 	/// </summary>
 	protected override void Awake(){
+		base.Awake();
 		Debug.Log("SceneManager : Awake");
 		//GrowthPush 起動時に開発用のDebugログを出力
 		GrowthPush.Initialize(this.applicationId, this.secret, this.environment, this.debug, this.senderId);
@@ -417,6 +418,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	//プレイパートの開始
 	public void GamePartStart(){
 		ShowAdfuriBannerCenter();
+		Home.addLifeCount(-1);
+		Home.gameObject.SetActive (false);
 		Play.gameObject.SetActive (true);
 	}
 
@@ -482,6 +485,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		if (tutorialFlag) {
 			//exp振り分けシーン
 			SingletonMonoBehaviourFast<GameManager>.Instance.scenario.SetActive (true);
+			ScenarioMessage ("TutorialActionEnd");
 			// During the tutorial, experience is kept one below the first level-up threshold, so
 			// the scenario controls the level up.
 			addMyExp (Mathf.Min(ResultDialog.sumExp, LVUPEXP [1] - 1), true);
@@ -1455,6 +1459,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		if(pauseStatus == true){
 			// Only the pause path saves. Resuming re-reads purchases, because the store may have
 			// changed them while the app was in the background.
+			SetTimeStamp ();
 			SetPlayerPrefs();
 			
 			//				フォアグラウンドの場合

@@ -302,6 +302,7 @@ public class Scenario : MonoBehaviour
                     // 使ったフラグを戻す。OP後とEDのエンド回収までEDシーンを入れない。
                     GameManager.Instance.LoadingStart (EndingEnd);
                 } else {
+                    mainStory = true;
                     EndingStart ();
                 }
                 break;

@@ -101,6 +101,7 @@ public class SubUI : MonoBehaviour {
     public void HideSubLoadingStart() {
         GameManager.Instance.ChangeBGM (GameManager.PlayAudio.home);
         GameManager.Instance.ShowAdfuriBannerLeft();
+        GameManager.Instance.Home.HideSubUI();
         anchorL.SetActive (false);
         background.SetActive (false);
         // Guards against closing when no screen is open, since FindChild("Null") finds nothing.

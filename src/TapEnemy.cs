@@ -54,4 +54,13 @@ public class TapEnemy : MonoBehaviour {
     void Complete () {
         Invoke ("MoveEnemy", 1.5f);
     }
+
+    // NGUIのタップ。敵が消えてコインが入る
+    void OnClick () {
+        if (GameManager.Instance.tapIgnore) return;
+        gameObject.SetActive (false);
+        GameManager.Instance.addKnockHomeEnemy ();
+        GameManager.Instance.addMyEnemyCoin (GameManager.Instance.getDropCoins ());
+        if (GameManager.Instance.tutorialFlag) GameManager.Instance.ScenarioMessage ("TutorialActionEnd");
+    }
 }
