@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// コースを並べてプレイヤーの方へ流す。床、アイテム、敵、ゴール、落下判定、フィーバー区間
@@ -108,7 +109,7 @@ public class MoveObjects : MonoBehaviour {
 
 	void Create (GameObject obj, float x, float y, Transform parent) {
 		GameObject _obj = Instantiate (obj) as GameObject;
-		_obj.name = obj.name + parent.childCount;
+		_obj.name = obj.name + parent.Cast<Transform> ().Count (_t => _t.name.StartsWith (obj.name));
 		_obj.transform.parent = parent;
 		_obj.transform.localPositionXY (x, y);
 		_obj.SetActive (true);
