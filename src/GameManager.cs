@@ -259,6 +259,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	void Start(){
 		// ネンドでインタースティシャル広告の読み込み
 		NendUnityPlugin.AD.NendAdInterstitial.Instance.Load("YOUR_NEND_API_KEY", "YOUR_NEND_SPOT_ID");
+		InitAds();
 
 		// 位置調整用の値を取得
 		Transform _tmp = transform.FindChild( "Home/Physics2D" );

@@ -41,6 +41,8 @@ public abstract class GameTest : IDisposable
         Run(3);
     }
 
+    protected static void NoBonusToday() => PlayerPrefs.SetString("PrefsLoginDay", DateTime.Today.AddDays(1).ToString());
+
     /// <summary>Quits and starts again on the same save folder.</summary>
     protected void Restart()
     {
