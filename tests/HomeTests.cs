@@ -36,6 +36,10 @@ public class HomeTests : GameTest
         Assert.Equal(gm.coin.ToString(), Text("Home/MainUI/Coin"));
         Assert.Equal(1, Field<int>(gm, "kEnemyHome"));
         Assert.Equal("coin", LastSE);
+        Home.enemyTime = 1;
+        Run(1.1f);
+        Assert.True(enemy.activeSelf);                   // the pool takes the hidden one again
+        Assert.Equal(1, Obj("Home/EnemyPool").transform.childCount);
     }
 
     [Fact]

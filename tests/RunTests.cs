@@ -47,6 +47,7 @@ public class RunTests : GameTest
         Do("send GameManager/Play/Player Jump");
         Do("send GameManager/Play/Player Jump");
         Assert.Equal(2, Field<int>(player, "jumpCount"));
+        Assert.Equal("jump", LastSE);
         Assert.True(Get<TweenRotation>("Play/Player/Body").enabled);
         Assert.Equal("twojump01", Get<UISprite>("Play/Player/Body").spriteName);
         Do("send GameManager/Play/Player Jump");
