@@ -56,6 +56,13 @@ public class HomePart : MonoBehaviour {
 		GameManager.Instance.SetTimeStamp ();
 	}
 
+	// バックグラウンドから戻った時、離れていた時間を数える
+	void OnApplicationPause (bool pauseStatus) {
+		if (!pauseStatus) {
+			CheckTimer ();
+		}
+	}
+
 	void Update () {
 		second += Time.deltaTime;
 		if (second < 1f) {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -209,14 +210,18 @@ public class HomeTests : GameTest
         Start(save: ("PrefsCoin", 5));
         Home.lifeCount = 2;
         gm.addMyCoin(4);
+        typeof(GameManager).GetField("timeStamp", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gm, Stamp(3));
         Do("pause");
         Assert.Equal(2, PlayerPrefs.GetInt("PrefsLifeCount"));
         Assert.Equal(9, PlayerPrefs.GetInt("PrefsCoin"));
         Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PrefsTimeStamp")) < TimeSpan.FromSeconds(5));
+        typeof(GameManager).GetField("timeStamp", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(gm, Stamp(0.34));
+        Do("resume");                                    // 20 minutes in the background: two hearts
+        Assert.Equal(4, Home.lifeCount);
         gm.addMyCoin(1);
         Restart();
         Assert.Equal(10, gm.coin);
-        Assert.Equal(2, Home.lifeCount);
+        Assert.Equal(4, Home.lifeCount);
 
         Engine.Reset();
         PlayerPrefs.DeleteAll();

@@ -39,9 +39,12 @@ public class RunTests : GameTest
         Assert.Equal(x - 200, Obj("Play/Course/Goal").transform.localPosition.x);
         Assert.True(Obj("Play/Course/Items").transform.childCount > 0);
         Assert.True(Obj("Play/Course/Enemies").transform.childCount > 0);
-        float start = Course.localPosition.x;
+        float start = Course.localPosition.x, bg = Obj("Play/Bg").transform.localPosition.x;
+        Obj("Play/Player").transform.localPosition = new Vector3(0, 40);
         Run(1);
         Assert.True(Course.localPosition.x < start);
+        Assert.True(Obj("Play/Bg").transform.localPosition.x < bg);
+        Assert.Equal(40, Obj("Play/Camera").transform.localPosition.y);
 
         var player = Get<Player>("Play/Player");
         Do("send GameManager/Play/Player Jump");
