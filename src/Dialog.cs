@@ -34,8 +34,10 @@ public class Dialog : MonoBehaviour {
 		Show (review);
 	}
 
+	// エンディングの最後。ローディングを消す
 	public void StoryComplete () {
 		Show (storyComplete);
+		GameManager.Instance.LoadingEnd ();
 	}
 
 	void Show (GameObject panel) {

@@ -1444,6 +1444,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		// Life and enemy timers are saved along with the time, so the home screen can work out
 		// elapsed time on return.
 		if (tutorialFlag) { return;}
+		// Before the home has read the save, the save already holds its timers and their time.
+		if (!Home.loaded) { return;}
 		//時間なんてもう絶対に戻さないし、チートばれて消されても直さないわそんなもん
 		this.timeStamp = System.DateTime.Now.ToString();
 

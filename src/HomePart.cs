@@ -37,7 +37,11 @@ public class HomePart : MonoBehaviour {
 
 	float second;
 
+	// セーブを読んだか。読む前はGameManagerがタイマーを保存しない
+	public bool loaded { get; private set; }
+
 	void Awake () {
+		loaded = true;
 		lifeCount = PlayerPrefs.GetInt ("PrefsLifeCount", 5);
 		lifeTime = PlayerPrefs.GetInt ("PrefsLifeTime", GameManager.Instance.getLifeNeedTime ());
 		enemyTime = PlayerPrefs.GetInt ("PrefsEnemyTime", GameManager.Instance.getEnemyTime ());

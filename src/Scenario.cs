@@ -156,6 +156,11 @@ public class Scenario : MonoBehaviour
         Next ();
     }
 
+    // 敵のタップで終わるのはステップ3だけ（numは次のステップを指す）
+    void TutorialEnemyTap() {
+        if (num == 4) TutorialActionEnd ();
+    }
+
     /// <summary>
     /// Tutorial step player; while an action step is running, taps are ignored until
     /// TutorialActionEnd clears the action flag.

@@ -61,6 +61,6 @@ public class TapEnemy : MonoBehaviour {
         gameObject.SetActive (false);
         GameManager.Instance.addKnockHomeEnemy ();
         GameManager.Instance.addMyEnemyCoin (GameManager.Instance.getDropCoins ());
-        if (GameManager.Instance.tutorialFlag) GameManager.Instance.ScenarioMessage ("TutorialActionEnd");
+        if (GameManager.Instance.tutorialFlag) GameManager.Instance.ScenarioMessage ("TutorialEnemyTap");
     }
 }

@@ -223,6 +223,16 @@ public class HomeTests : GameTest
         Assert.Equal(10, gm.coin);
         Assert.Equal(4, Home.lifeCount);
 
+        Engine.Reset();                                  // a pause and a quit before the home opens keep its save
+        PlayerPrefs.SetString("PrefsTimeStamp", Stamp(0.05));
+        PlayerPrefs.SetInt("PrefsLifeCount", 3);
+        PlayerPrefs.SetInt("PrefsLifeTime", 300);
+        Scene.Build();
+        Do("pause");
+        Restart();
+        Assert.Equal(3, Home.lifeCount);
+        Assert.InRange(Home.lifeTime, 115, 120);
+
         Engine.Reset();
         PlayerPrefs.DeleteAll();
         Start(tutorialDone: false);

@@ -50,6 +50,10 @@ public class StoryTests : GameTest
         Assert.True(gm.tapIgnore);
 
         Tap("Next");                         // step 5: the tutorial run
+        int coin = gm.coin;
+        Do("send GameManager/Home/EnemyPool/TapEnemy OnClick");
+        Assert.Equal(coin + gm.getDropCoins(), gm.coin);
+        Assert.Equal("Tutorial step 5 (action)", Text("Scenario/Tutorial/Message"));
         StartRun();
         Do("touch GameManager/Play/Course/Items/EXP0 Player");
         Do("touch GameManager/Play/Player GameClear");
@@ -145,6 +149,10 @@ public class StoryTests : GameTest
         Tap("NextPage", 2);
         Run(1.2f);
         Assert.True(Active("Dialog/StoryComplete"));
+        Assert.Equal(11, PlayerPrefs.GetInt("PrefsLevel"));
+        Assert.Equal(1, gm.getItem(1));
+        Run(1);
+        Assert.False(Active("Loading/Cover"));
         Assert.False(Active("Dialog/Review"));
         Assert.False(Active("Scenario"));
         Assert.False(Active("Home/MainUI/LevelUP"));
