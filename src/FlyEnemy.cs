@@ -11,8 +11,7 @@ public class FlyEnemy : Enemy {
     Vector2 moveSpeed;
 
     void OnEnable() {
-        // Runs every 0.032 s, and each step is scaled by frame delta rather than the invoke
-        // interval, so speed depends on frame rate.
+        // Runs every 0.032 s; each step is scaled by that interval, so speed is per second.
         InvokeRepeating ("Move",0.5f, 0.032f);
     }
 
@@ -21,7 +20,7 @@ public class FlyEnemy : Enemy {
     }
 
     void Move() {
-        myTrans.Translate(moveSpeed * Time.deltaTime);
+        myTrans.Translate(moveSpeed * 0.032f);
     }
 
     void OnTriggerEnter2D (Collider2D c) {

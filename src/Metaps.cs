@@ -8,10 +8,6 @@ public class Metaps : MonoBehaviour
 
     public string clientId="YOUR_CLIENT_ID";
 
-    /// <summary>
-    /// The point callbacks are subscribed here and removed in OnDisable, so re-enabling the object
-    /// does not subscribe them again.
-    /// </summary>
     void Awake(){
         AndroidJNI.AttachCurrentThread();
 
@@ -21,7 +17,12 @@ public class Metaps : MonoBehaviour
         true, //アプリ起動時に実行中広告が起動する機能
         MetapsPluginAndroid.SdkModeProduction() // SDKの挙動を決定
         );
+    }
 
+    /// <summary>
+    /// The point callbacks are subscribed each time the object is enabled and removed in OnDisable.
+    /// </summary>
+    void OnEnable(){
         MetapsPluginAndroid.retrievePoints += MetapsRetrivePoints; //アプリ内通貨GET成功時にメソッドを定義する
         MetapsPluginAndroid.finalizeOfferOnError += MetapsFinalizeOfferOnError;//広告終了時のエラーにメソッドを定義する
     }

@@ -91,6 +91,7 @@ public class Player : MonoBehaviour {
     dust.SetActive(false);
     jumpCount++;
     spAnime.enabled = false;
+    spAnime2.enabled = false;
 
 
     GetComponent<Rigidbody2D>().velocity = jumpPower;
@@ -117,6 +118,7 @@ public class Player : MonoBehaviour {
     dust.SetActive(true);
   	jumpCount = 0;
     spAnime.enabled = true;
+    spAnime2.enabled = true;
   }
 
   void OnCollisionEnter2D(Collision2D c) {

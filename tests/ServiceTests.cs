@@ -75,6 +75,9 @@ public class ServiceTests : GameTest
         Obj("Metaps").SetActive(false);
         MetapsPluginAndroid.retrievePoints?.Invoke(5, null);
         Assert.Equal(5, gm.getItem(0));
+        Obj("Metaps").SetActive(true);
+        MetapsPluginAndroid.retrievePoints?.Invoke(5, null);
+        Assert.Equal(10, gm.getItem(0));
     }
 
     [Fact]
