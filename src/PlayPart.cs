@@ -97,10 +97,10 @@ public class PlayPart : MonoBehaviour
   /// </summary>
   void Awake() {
     BgMove b = bgMove.GetComponent<BgMove>();
-    onMoveStart = new OnMoveStart(b.MoveStart);
-    onMoveStart += new OnMoveStart(mo.MoveStart);
-    onMoveStop = new OnMoveStop(b.MoveStop);
-    onMoveStop += new OnMoveStop(mo.MoveStop);
+    onMoveStart = b.MoveStart;
+    onMoveStart += mo.MoveStart;
+    onMoveStop = b.MoveStop;
+    onMoveStop += mo.MoveStop;
   }
 
   // Use this for initialization
@@ -214,7 +214,7 @@ public class PlayPart : MonoBehaviour
   }
 
   public void GameEnd() {
-  	SingletonMonoBehaviourFast<GameManager>.Instance.LoadingStart(new GameManager.OnStartFinish(ShowResult));
+  	SingletonMonoBehaviourFast<GameManager>.Instance.LoadingStart(ShowResult);
   }
 
   void ShowResult() {
@@ -261,7 +261,7 @@ public class PlayPart : MonoBehaviour
     // A count of 3 or more means fever is running and the dim overlay is on.
     if(fCount >= 3) dim.SetActive(false);
     SingletonMonoBehaviourFast<GameManager>.Instance.HideAdfuriBannerCenter();
-   	SingletonMonoBehaviourFast<GameManager>.Instance.LoadingStartAuto(new GameManager.OnStartFinish(SingletonMonoBehaviourFast<GameManager>.Instance.BackHome));
+   	SingletonMonoBehaviourFast<GameManager>.Instance.LoadingStartAuto(SingletonMonoBehaviourFast<GameManager>.Instance.BackHome);
   }
 
   public bool getStartFlag() {

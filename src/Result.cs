@@ -137,7 +137,7 @@ public class Result : MonoBehaviour {
     }
 
     // Tallying waits for the loading screen to finish.
-    SingletonMonoBehaviourFast<GameManager>.Instance.LoadingEnd(new GameManager.OnEndFinish(ShowAnimation));
+    SingletonMonoBehaviourFast<GameManager>.Instance.LoadingEnd(ShowAnimation);
   }
 
   void OnDisable() {
