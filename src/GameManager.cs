@@ -485,7 +485,7 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		ResultDialog.gameObject.SetActive(false);
 		if (tutorialFlag) {
 			//exp振り分けシーン
-			SingletonMonoBehaviourFast<GameManager>.Instance.scenario.SetActive (true);
+			scenario.SetActive (true);
 			ScenarioMessage ("TutorialActionEnd");
 			// During the tutorial, experience is kept one below the first level-up threshold, so
 			// the scenario controls the level up.
@@ -828,15 +828,13 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	public int getMaxEnemy(){
 		// The base is 8 enemies, plus furniture types 1, 4 and 10, plus 4 if item 4 is owned. For
 		// example, 8 + 1 + 1 + 1 + 4 = 17.
-		var _i = 8 + decoParams [1] + decoParams [4] + decoParams [10] + ((items[4] > 0) ? 4 : 0);
-		return _i;
+		return 8 + decoParams [1] + decoParams [4] + decoParams [10] + ((items[4] > 0) ? 4 : 0);
 	}
 
 	public int getDropCoins(){
 		// The result is rounded up after the 1.5 multiplier. For example, (3 + 1 + 1) * 1.5 = 7.5,
 		// which gives 8.
-		var _i = Mathf.CeilToInt((3 + decoParams [2] + decoParams [9]) * ((items[2] > 0) ? 1.5f : 1));
-		return _i;
+		return Mathf.CeilToInt((3 + decoParams [2] + decoParams [9]) * ((items[2] > 0) ? 1.5f : 1));
 	}
 	
 	public int getEnemyTime(){
@@ -1037,12 +1035,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 	}
 	//キャラ進行度のクリア判定
 	bool CharacterClear(int number){
-		bool _flag = false;
 		// Characters 1 to 10 map to quests 3 to 12, and are judged on their play count.
-		if(ClearJudge (number+2,pcount[number])) {
-			_flag = true;
-		}
-		return _flag;
+		return ClearJudge (number+2,pcount[number]);
 	}
 	// Home画面で達成するクエスト
 	public bool HomeAchive() {
@@ -1273,10 +1267,6 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		audioSE.PlayOneShot (buttonSE);
 	}
 
-	/// <summary>
-	/// Item 3 fills cloud slot 0 with eight units; each of the others gives six. This runs only
-	/// while the local count is 0, so each product grants once per device.
-	/// </summary>
 	public void CoinSE(){
 		audioSE.PlayOneShot (coinSE);
 	}
@@ -1526,6 +1516,8 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 			var _ii = _i - 2;
 			if (items[_i] == 0) {
 				//未購入時
+				// Product 3 (delete_ad) also gives eight of item 0, each of the others six. This runs
+				// only while the local count is 0, so each product grants once per device.
 				if (appCCloud.Purchase.GetItemCount (_str [_ii]) == 1) {
 					addItem (_i, 1);
 					if (_ii == 3) {

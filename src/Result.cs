@@ -151,7 +151,7 @@ public class Result : MonoBehaviour {
     goal.setCount(SingletonMonoBehaviourFast<GameManager>.Instance.getGoalCount());
 
     // Flat bonus is added before the percent one, e.g. 40 exp +10 = 50, then 20% makes 60.
-    sumExp = Mathf.CeilToInt(SingletonMonoBehaviourFast<GameManager>.Instance.Play.eCount + eBonus1);
+    sumExp = SingletonMonoBehaviourFast<GameManager>.Instance.Play.eCount + eBonus1;
     sumExp += Mathf.CeilToInt(sumExp * (eBonus2 * 0.01F));
     
     
