@@ -64,18 +64,18 @@ public class EnemyPool : MonoBehaviour
         if (pooledObjectList.Count < maxCount)
         {
             // 새로운 프리팹을 생성한다.
-            GameObject newtObj = Instantiate(prefab) as GameObject;
-            TapEnemy newEo = newtObj.GetComponent<TapEnemy>();
+            GameObject newObj = Instantiate(prefab) as GameObject;
+            TapEnemy newEnemy = newObj.GetComponent<TapEnemy>();
             // Reusing an inactive entry keeps its earlier parent, scale and tag; only a newly made
             // one gets this pool as parent and a scale of 1.
-            newtObj.transform.parent = this.transform;
+            newObj.transform.parent = this.transform;
 
-            newtObj.transform.setScaleXY(1f);
-            newtObj.transform.positionXYZ(x, yz, yz);
-            newtObj.SetActive(true);
+            newObj.transform.setScaleXY(1f);
+            newObj.transform.positionXYZ(x, yz, yz);
+            newObj.SetActive(true);
 
             // 생성한 오브젝트를 풀 리스트에 저장한다.
-            pooledObjectList.Add(newEo);
+            pooledObjectList.Add(newEnemy);
         }
     }
 
@@ -92,20 +92,20 @@ public class EnemyPool : MonoBehaviour
         if (pooledObjectList.Count < maxCount)
         {
             // 새로운 프리팹을 생성한다.
-            GameObject newtObj = Instantiate(prefab) as GameObject;
+            GameObject newObj = Instantiate(prefab) as GameObject;
             // This overload never reuses inactive entries; once maxCount entries exist it spawns
             // nothing, even if all are hidden.
-            TapEnemy newEo = newtObj.GetComponent<TapEnemy>();
-            newtObj.transform.parent = this.transform;
+            TapEnemy newEnemy = newObj.GetComponent<TapEnemy>();
+            newObj.transform.parent = this.transform;
             // The tag is set only on new objects, so later reuse through the other overload keeps
             // it.
-            newtObj.tag = tag;       
-            newtObj.transform.setScaleXY(1f);
-            newtObj.transform.positionXYZ(x, yz, yz);
-            newtObj.SetActive(true);
+            newObj.tag = tag;       
+            newObj.transform.setScaleXY(1f);
+            newObj.transform.positionXYZ(x, yz, yz);
+            newObj.SetActive(true);
 
             // 생성한 오브젝트를 풀 리스트에 저장한다.
-            pooledObjectList.Add(newEo);
+            pooledObjectList.Add(newEnemy);
         }
     }
 }

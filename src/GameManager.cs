@@ -1141,19 +1141,19 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		// Slot 0 is unused by furniture. The loops start at 1.
 		useDecos [0] = -1;
 		for (int _i = 1; _i < 6; _i ++) {
-			int[] _ii = new int[4];
+			int[] _owned = new int[4];
 			for (int _j = 0; _j <= 3; _j ++) {
 				if (_j == 0) {
 					// Piece 0 of every type is always owned and is not counted toward decoCount.
-					_ii [_j] = 1;
+					_owned [_j] = 1;
 				} else {
-					_ii [_j] = PlayerPrefs.GetInt (string.Format ("PrefsMyDeco{0:d}_{1:d}", _i, _j), 0);
-					if(_ii [_j] != 0) {
+					_owned [_j] = PlayerPrefs.GetInt (string.Format ("PrefsMyDeco{0:d}_{1:d}", _i, _j), 0);
+					if(_owned [_j] != 0) {
 						decoCount ++;
 					}
 				}
 			}
-			myDecos[_i] = _ii;
+			myDecos[_i] = _owned;
 		}
 
 		//ID変更、6種に。
@@ -1267,6 +1267,10 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 		audioSE.PlayOneShot (buttonSE);
 	}
 
+	/// <summary>
+	/// Item 3 fills cloud slot 0 with eight units; each of the others gives six. This runs only
+	/// while the local count is 0, so each product grants once per device.
+	/// </summary>
 	public void CoinSE(){
 		audioSE.PlayOneShot (coinSE);
 	}
@@ -1516,8 +1520,6 @@ public class GameManager : SingletonMonoBehaviourFast<GameManager> {
 			var _ii = _i - 2;
 			if (items[_i] == 0) {
 				//未購入時
-				// Product 3 (delete_ad) also gives eight of item 0, each of the others six. This runs
-				// only while the local count is 0, so each product grants once per device.
 				if (appCCloud.Purchase.GetItemCount (_str [_ii]) == 1) {
 					addItem (_i, 1);
 					if (_ii == 3) {
